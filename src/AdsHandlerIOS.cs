@@ -1,0 +1,7 @@
+/// <summary>
+/// A plain class with no members and no Unity base.
+/// </summary>
+public class AdsHandlerIOS
+{
+	
+}
