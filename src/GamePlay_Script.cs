@@ -581,6 +581,8 @@ public class GamePlay_Script : MonoBehaviour {
 					GameObject.Find ("Police_Man "+i).GetComponent<Animator>().SetBool("idle_to_walk",true);
 				}
 			}
+			show_all_game_play_buttons ();
+			show_objective_tab_now ();
 		}
 	}
 
@@ -626,7 +628,7 @@ public class GamePlay_Script : MonoBehaviour {
 			
 			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = "You have been given a hit to take out the corrupt politician but first take out his security detail.";
 		}
-		if (Application.loadedLevelName == "Level2") {
+		if (Application.loadedLevelName == "Level2" && !obj_disp) {
 			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = "Go and meet up with the person who hired you.";
 		}
 		if (Application.loadedLevelName == "Level2-New") {
@@ -835,7 +837,7 @@ public class GamePlay_Script : MonoBehaviour {
 				forGame_Logs_GameComplete();
 				// ready_to_unlock enforces order: each level only advances progress when the
 				// previous stage was recorded. Replaying an earlier level never lowers progress.
-				if (Application.loadedLevelName == "Level1-New") {
+				if (Application.loadedLevelName == "Level1-New" && PlayerPrefs.GetInt ("ready_to_unlock") == 0) {
 					PlayerPrefs.SetInt ("unlockLevel", 2);
 					PlayerPrefs.SetInt ("ready_to_unlock", 1);
 				} else if (Application.loadedLevelName == "Level3-New"  && PlayerPrefs.GetInt ("ready_to_unlock") == 1) {
