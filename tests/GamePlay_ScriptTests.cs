@@ -31,13 +31,6 @@ public class GamePlay_ScriptTests
 		return c;
 	}
 
-	static GameObject Hidden(string name)
-	{
-		var g = Scene.Obj(name);
-		g.SetActive(false);
-		return g;
-	}
-
 	static GameObject Player()
 	{
 		var p = Scene.Obj("Player");
@@ -66,10 +59,10 @@ public class GamePlay_ScriptTests
 		if (level == "Level6")
 		{
 			var cut = Off<Cut_Scene_Event_Handler>("Cut_Scene For Current Level");
-			cut.cut_scene_camera = Hidden("Cut Camera");
+			cut.cut_scene_camera = Scene.Hidden("Cut Camera");
 			cut.cut_scene_length = 3;
 		}
-		if (level == "Level9") Off<Explosions_All_Over>("Player_Controller_Level9").explosions = new[] { Hidden("Blast 0"), Hidden("Blast 1") };
+		if (level == "Level9") Off<Explosions_All_Over>("Player_Controller_Level9").explosions = new[] { Scene.Hidden("Blast 0"), Scene.Hidden("Blast 1") };
 		return gps;
 	}
 
@@ -185,9 +178,7 @@ public class GamePlay_ScriptTests
 		police.GetComponent<NavMeshAgent>().enabled = false;
 		var detector = Off<Collision_Detector>("Col Detector");
 		var health = detector.player_health = Scene.Obj("Car", typeof(Player_Health_Script)).GetComponent<Player_Health_Script>();
-		health.health_bar = Scene.Obj("Car Health", typeof(Slider)).GetComponent<Slider>();
-		health.health_bar.maxValue = 100;
-		health.health_bar.value = 100;
+		health.health_bar = Scene.Bar("Car Health", 100);
 		Scene.Play(11.2f);
 		gps.Ok_dailoug_pressed();
 		Scene.Play(0.6f);
@@ -203,7 +194,7 @@ public class GamePlay_ScriptTests
 
 		gps = Build("Level2-New");
 		var car = Off<SWS.splineMove>("Enemy_Car", typeof(Following_AI_Car));
-		var hint = car.GetComponent<Following_AI_Car>().tutorial = Hidden("Car Hint");
+		var hint = car.GetComponent<Following_AI_Car>().tutorial = Scene.Hidden("Car Hint");
 		Scene.Play(2.7f);
 		gps.Ok_dailoug_pressed();
 		Assert.True(car.enabled && hint.activeSelf);

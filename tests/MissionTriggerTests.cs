@@ -5,13 +5,6 @@ using static Scene;
 
 public class MissionTriggerTests
 {
-	static GameObject Hidden(string name, params Type[] components)
-	{
-		var g = Obj(name, components);
-		g.SetActive(false);
-		return g;
-	}
-
 	[Fact]
 	public void File_button_shows_in_range_with_tutorial_hint_and_level4_objective_giver_saves_once()
 	{

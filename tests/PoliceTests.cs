@@ -13,9 +13,7 @@ public class PoliceTests
 		var car = Obj("MAIN", typeof(CarController), typeof(Player_Health_Script));
 		car.tag = "Player";
 		var health = car.GetComponent<Player_Health_Script>();
-		health.health_bar = Obj("Car Health").AddComponent<Slider>();
-		health.health_bar.maxValue = 100;
-		health.health_bar.value = 100;
+		health.health_bar = Bar("Car Health", 100);
 		health.explosion_spawn = Obj("Car Explosion");
 		health.explosion_spawn.SetActive(false);
 		Obj("Col Detector").AddComponent<Collision_Detector>().player_health = health;

@@ -16,6 +16,22 @@ static class Scene
 
 	public static GameObject Obj(string name, params Type[] components) => Child(null, name, components);
 
+	public static GameObject Hidden(string name, params Type[] components)
+	{
+		var g = Obj(name, components);
+		g.SetActive(false);
+		return g;
+	}
+
+	/// <summary>A 0 to 100 slider, as the scenes' bars are, at the value.</summary>
+	public static Slider Bar(string name, float value)
+	{
+		var bar = Obj(name, typeof(Slider)).GetComponent<Slider>();
+		bar.maxValue = 100;
+		bar.value = value;
+		return bar;
+	}
+
 	public static GameObject Child(GameObject parent, string name, params Type[] components)
 	{
 		var g = new GameObject(name);
@@ -62,10 +78,8 @@ static class Scene
 		Child(p, "Model", typeof(Animator));
 		var h = p.GetComponent<FPS_Controller_Handler>();
 		h.attack_button = Obj("Attack", typeof(Button));
-		h.slider_fil = Obj("File Slider", typeof(Slider));
-		h.player_health_bar = Obj("Health", typeof(Slider));
-		h.slider_fil.GetComponent<Slider>().maxValue = h.player_health_bar.GetComponent<Slider>().maxValue = 100;
-		h.player_health_bar.GetComponent<Slider>().value = 100;
+		h.slider_fil = Bar("File Slider", 0).gameObject;
+		h.player_health_bar = Bar("Health", 100).gameObject;
 		return h;
 	}
 
