@@ -15,6 +15,8 @@ static class Program
 	const string usage = "Lines: click <object> | <method>, enter/stay/exit <trigger> | <other>, wait <seconds>";
 	static readonly List<GameObject> built = new List<GameObject>();
 	static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+	/// <summary>The scene's UI button behind a clicked method: while it is not interactable, the click does nothing.</summary>
+	static readonly Dictionary<string, string> button_of = new Dictionary<string, string> { ["attack_button_down"] = "Attack_Button" };
 	static Dictionary<GameObject, (bool on, bool sound)> shown;
 	static TextWriter say;
 	static int frames, logged;
@@ -71,6 +73,7 @@ static class Program
 		Child(player, Obj("Player Model", typeof(Animator)));
 		var fps = player.GetComponent<FPS_Controller_Handler>();
 		fps.attack_button = Obj("Attack_Button", typeof(Button));
+		fps.attack_button.GetComponent<Button>().interactable = false;   // until an enemy is in reach, as the scene has it
 		fps.slider_fil = Obj("File_Slider", typeof(Slider));
 		fps.slider_fil.GetComponent<Slider>().maxValue = 100;
 		fps.slider_fil.SetActive(false);
@@ -89,6 +92,7 @@ static class Program
 		shown = Now();
 		Report();
 		say.WriteLine("Level1-New built. " + usage);
+		int loads = 1;
 		for (string line; (line = Console.In.ReadLine()?.Trim()) != null;)
 		{
 			if (line == "" || line.StartsWith("#")) continue;
@@ -97,11 +101,18 @@ static class Program
 			try { Do(words[0], words.Length < 2 ? new string[0] : words[1].Split(" | ")); }
 			catch (Exception e) { Error(e); }
 			Report();
-			if (Engine.log.Skip(1).Any(l => l.StartsWith("Application.LoadLevel ")))
+			if (Engine.log.Count(l => l.StartsWith("Application.LoadLevel ")) == loads) continue;
+			loads++;
+			if (Application.loadedLevelName != "Level1-New")
 			{
-				say.WriteLine("  A level was loaded, which empties the scene; this host builds only Level1-New, so it ends.");
+				say.WriteLine("  " + Application.loadedLevelName + " was loaded, which empties the scene; this host builds only Level1-New, so it ends.");
 				break;
 			}
+			built.Clear();
+			scripts.Clear();
+			Build();
+			shown = Now();
+			say.WriteLine("  Level1-New was loaded again: built anew, it plays on from its start.");
 		}
 		say.WriteLine("end: PlayerPrefs unlockLevel = " + PlayerPrefs.GetInt("unlockLevel"));
 	}
@@ -129,6 +140,11 @@ static class Program
 		if (g == null) return;
 		if (command == "click")
 		{
+			if (button_of.TryGetValue(args[1], out var button) && !Named(button).GetComponent<Button>().interactable)
+			{
+				say.WriteLine("  " + button + " is not interactable, so the click does nothing.");
+				return;
+			}
 			var calls = scripts.Where(b => b.gameObject == g).SelectMany(b => b.GetType().GetMethods().Where(m => m.Name == args[1]
 				&& m.GetParameters().Length == 0 && m.DeclaringType.Assembly != typeof(GameObject).Assembly).Select(m => (b, m))).ToList();
 			if (calls.Count == 0) say.WriteLine("  " + args[0] + " has no public method " + args[1] + "().");

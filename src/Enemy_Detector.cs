@@ -3,8 +3,9 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The range trigger on each enemy: when the player comes in reach, hands this enemy to the player's
-/// FPS_Controller_Handler for the attack and makes the attack button interactable. In the first
-/// Level1-New tutorial it shows the punch hint once.
+/// FPS_Controller_Handler for the attack and makes the attack button interactable, and when he leaves
+/// it, makes the button not interactable again. In the first Level1-New tutorial it shows the punch
+/// hint once.
 /// </summary>
 public class Enemy_Detector : MonoBehaviour {
 
@@ -23,6 +24,14 @@ public class Enemy_Detector : MonoBehaviour {
 				once_tutorial = true;
 				GameObject.Find ("Gameplay Script").GetComponent<GamePlay_Script> ().punch_him ();
 			}
+		}
+	}
+
+	void OnTriggerExit(Collider col)
+	{
+		if(col.transform.root.tag == "Player")
+		{
+			col.transform.root.GetComponent<FPS_Controller_Handler> ().attack_button.GetComponent<Button> ().interactable = false;
 		}
 	}
 }

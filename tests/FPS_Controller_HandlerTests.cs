@@ -263,6 +263,9 @@ public class FPS_Controller_HandlerTests
 		Scene.Play(4);
 		Reach(second);
 		Assert.True(button.interactable);
+		Scene.Touch("OnTriggerExit", second, player.gameObject);
+		Assert.False(button.interactable);
+		Reach(second);
 		player.attack_button_down();
 		Scene.Play(4);
 		Assert.Equal(1, player.get_Death_Counter());
