@@ -55,6 +55,8 @@ public class GamePlay_Script : MonoBehaviour {
 	public GameObject headlights;
 
 	public int horn_counter;
+	/// <summary>The horns sounded in the Level2 parking area that bring the setup objective.</summary>
+	public int horns_for_setup = 3;
 	public GameObject driver;
 
 	public bool test_fail;
@@ -643,8 +645,14 @@ public class GamePlay_Script : MonoBehaviour {
 	{
 		// Only horns sounded inside the Level2 parking area are counted. Lights and sound still
 		// play anywhere.
+		// On a first play, reaching horns_for_setup shows the setup objective once and saves
+		// show_skip_button, so that a replay starts here.
 		if (Application.loadedLevelName == "Level2" && GameObject.Find ("Parking Area").GetComponent<Parking_Area> ().entered == true) {
 			horn_counter++;
+			if (horn_counter == horns_for_setup && PlayerPrefs.GetInt ("show_skip_button") != 1) {
+				PlayerPrefs.SetInt ("show_skip_button", 1);
+				display_in_game_Objective ("You have been setup make a run to the bridge and escape");
+			}
 		}
 		StartCoroutine (turn_off_lights_horn());
 	}

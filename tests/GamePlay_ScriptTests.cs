@@ -160,7 +160,7 @@ public class GamePlay_ScriptTests
 	}
 
 	[Fact]
-	public void Objective_ok_gives_the_controls_back_starts_the_Level2_chase_and_the_Level2New_enemy_car()
+	public void Objective_ok_gives_the_controls_back_and_starts_the_Level2New_enemy_car()
 	{
 		var gps = Build("Level1");
 		Scene.Play(2.2f);
@@ -170,27 +170,6 @@ public class GamePlay_ScriptTests
 		Assert.False(gps.gp_1.activeSelf);
 		Scene.Play(0.2f);
 		Assert.True(gps.gp_1.activeSelf);
-
-		gps = Build("Level2");
-		var player = Player();
-		player.transform.position = new Vector3(0, 0, 20);
-		var police = Off<Nev_Mesh_Updater>("Police Car", typeof(NavMeshAgent)).gameObject;
-		police.GetComponent<NavMeshAgent>().enabled = false;
-		var detector = Off<Collision_Detector>("Col Detector");
-		var health = detector.player_health = Scene.Obj("Car", typeof(Player_Health_Script)).GetComponent<Player_Health_Script>();
-		health.health_bar = Scene.Bar("Car Health", 100);
-		Scene.Play(11.2f);
-		gps.Ok_dailoug_pressed();
-		Scene.Play(0.6f);
-		Assert.True(gps.gp_1.activeSelf);
-		Assert.False(police.GetComponent<NavMeshAgent>().enabled);
-		gps.Ok_dailoug_pressed();
-		Scene.Play(1);
-		Assert.True(detector.enabled);
-		Assert.Equal(3.5f, police.transform.position.z, 3);
-		Scene.Touch("OnTriggerEnter", Scene.Obj("Waypoint", typeof(Police_Car_In_Waypoint)), player);
-		Scene.Touch("OnTriggerEnter", detector.gameObject, police);
-		Assert.Equal(90, health.health_bar.value);
 
 		gps = Build("Level2-New");
 		var car = Off<SWS.splineMove>("Enemy_Car", typeof(Following_AI_Car));
@@ -341,13 +320,12 @@ public class GamePlay_ScriptTests
 	}
 
 	[Fact]
-	public void Hand_brake_alternates_and_the_horn_counts_only_in_the_Level2_parking_area()
+	public void Hand_brake_alternates_and_the_horn_lights_up()
 	{
 		var gps = Build("Level2");
 		var car = Scene.Obj("MAIN", typeof(CarController)).GetComponent<CarController>();
 		var brake = Scene.Obj("HB", typeof(Image)).GetComponent<Image>();
-		var area = Scene.Obj("Parking Area", typeof(Parking_Area));
-		var player = Player();
+		Scene.Obj("Parking Area", typeof(Parking_Area));
 		Scene.Play(11.2f);
 		gps.handBrake();
 		Assert.True(car.handBrake);
@@ -359,11 +337,42 @@ public class GamePlay_ScriptTests
 		Assert.True(gps.headlights.activeSelf && GameObject.Find("Car Horn").GetComponent<AudioSource>().isPlaying);
 		Scene.Play(0.5f);
 		Assert.False(gps.headlights.activeSelf);
+	}
+
+	[Fact]
+	public void Level2_first_play_horns_in_the_parking_area_bring_the_setup_objective_whose_ok_starts_the_chase()
+	{
+		var gps = Build("Level2");
+		var player = Player();
+		player.transform.position = new Vector3(0, 0, 20);
+		var area = Scene.Obj("Parking Area", typeof(Parking_Area));
+		var police = Off<Nev_Mesh_Updater>("Police Car", typeof(NavMeshAgent)).gameObject;
+		police.GetComponent<NavMeshAgent>().enabled = false;
+		var detector = Off<Collision_Detector>("Col Detector");
+		var health = detector.player_health = Scene.Obj("Car", typeof(Player_Health_Script)).GetComponent<Player_Health_Script>();
+		health.health_bar = Scene.Bar("Car Health", 100);
+		Scene.Play(11.2f);
+		gps.Ok_dailoug_pressed();
+		Scene.Play(0.6f);
+		Assert.True(gps.gp_1.activeSelf);
+		gps.horn_sound();
 		Scene.Touch("OnTriggerEnter", area, player);
 		gps.horn_sound();
-		Scene.Touch("OnTriggerExit", area, player);
 		gps.horn_sound();
-		Assert.Equal(1, gps.horn_counter);
+		Assert.False(gps.objective_dailoug.activeSelf || police.GetComponent<NavMeshAgent>().enabled);
+		gps.horn_sound();
+		Assert.True(gps.objective_dailoug.activeSelf);
+		Assert.StartsWith("You have been setup", Said(gps));
+		Assert.Equal(1, PlayerPrefs.GetInt("show_skip_button"));
+		gps.Ok_dailoug_pressed();
+		gps.horn_sound();
+		Assert.False(gps.objective_dailoug.activeSelf);
+		Scene.Play(1);
+		Assert.True(detector.enabled);
+		Assert.Equal(3.5f, police.transform.position.z, 3);
+		Scene.Touch("OnTriggerEnter", Scene.Obj("Waypoint", typeof(Police_Car_In_Waypoint)), player);
+		Scene.Touch("OnTriggerEnter", detector.gameObject, police);
+		Assert.Equal(90, health.health_bar.value);
 	}
 
 	[Fact]
