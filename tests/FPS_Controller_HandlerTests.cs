@@ -250,6 +250,28 @@ public class FPS_Controller_HandlerTests
 	}
 
 	[Fact]
+	public void Guard_cone_catches_the_player_and_a_caught_player_attack_does_not_kill()
+	{
+		Load("Level1");
+		var guard = Enemy("Security_Guard 1");
+		guard.tag = "Security_Guard";
+		var cone = Scene.Child(guard, "Cone", typeof(BoxCollider), typeof(Guard_Cone_Detection));
+		cone.tag = "Det_Cone";
+		Scene.Play(2);
+		Scene.Touch("OnTriggerEnter", cone, guard);
+		player.forward_Movement_Down();
+		Assert.False(player.caught || gps.level_fail.activeSelf);
+		Scene.Touch("OnTriggerEnter", cone, player.gameObject);
+		Assert.True(player.caught && !Model.GetBool("start_walkin") && gps.level_fail.activeSelf);
+		Assert.Equal(1, Scene.Logged("User Failed Level Number = 4"));
+		Time.timeScale = 1;
+		Reach(guard);
+		player.attack_button_down();
+		Scene.Play(3.1f);
+		Assert.False(guard.GetComponent<Animator>().GetBool("now_kill_it"));
+	}
+
+	[Fact]
 	public void A_second_attack_waits_for_the_first()
 	{
 		Load("Level1");
