@@ -3,7 +3,8 @@ using System.Collections;
 
 /// <summary>
 /// Level6's opening cut scene. GamePlay_Script enables it once loading ends; it shows its camera for
-/// cut_scene_length seconds, then gives back the main camera and the gameplay buttons.
+/// cut_scene_length seconds, then gives back the main camera and the gameplay buttons and opens the
+/// objective tab.
 /// </summary>
 public class Cut_Scene_Event_Handler : MonoBehaviour {
 
@@ -22,5 +23,6 @@ public class Cut_Scene_Event_Handler : MonoBehaviour {
 		cut_scene_camera.SetActive (false);
 		GameObject.Find ("Gameplay Script").GetComponent<GamePlay_Script> ().main_camera.SetActive (true);
 		GameObject.Find ("Gameplay Script").GetComponent<GamePlay_Script> ().show_all_game_play_buttons ();
+		GameObject.Find ("Gameplay Script").GetComponent<GamePlay_Script> ().show_objective_tab_now ();
 	}
 }

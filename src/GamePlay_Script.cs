@@ -124,6 +124,7 @@ public class GamePlay_Script : MonoBehaviour {
 		// Requires an object named "GP" in every gameplay scene. GameObject.Find throws here if it
 		// is absent, which aborts Awake before the loading screen starts.
 		GP_sound = GameObject.Find ("GP").gameObject;
+		audio = FindObjectsOfType (typeof(AudioListener)) as AudioListener[];
 		StartCoroutine (loadingScreen ());
 	}
 	/// <summary>
@@ -224,7 +225,8 @@ public class GamePlay_Script : MonoBehaviour {
 
 	/// <summary>
 	/// Runs five hints of 4 seconds each, one after another, 20 seconds in total. It is started
-	/// only on the first Level1-New session, while Tutorial_Display is 0.
+	/// only on the first Level1-New session, while Tutorial_Display is 0; the end of that play, failed
+	/// or completed, sets it to 1.
 	/// </summary>
 	IEnumerator tutorial_level1()
 	{
@@ -456,8 +458,8 @@ public class GamePlay_Script : MonoBehaviour {
 			yield return new WaitForSeconds (0.2f);
 		}
 
-		// AudioListeners are cached only after loading. If pause runs before this point, audio is
-		// still null and the foreach throws.
+		// AudioListeners are cached again after loading; Awake caches them first, so that a pause
+		// during loading works too.
 		audio = FindObjectsOfType (typeof(AudioListener)) as AudioListener[];
 		loading_screen.SetActive (false);
 		if (Application.loadedLevelName == "Level1-New" && PlayerPrefs.GetInt("Tutorial_Display")==0)
@@ -807,6 +809,9 @@ public class GamePlay_Script : MonoBehaviour {
 			if(!level_complete_or_fail_event){
 				level_complete_or_fail_event = true;
 				forGame_Logs_GameFail();
+				if (Application.loadedLevelName == "Level1-New") {
+					PlayerPrefs.SetInt ("Tutorial_Display", 1);
+				}
 				GP_sound.SetActive (false);
 				GameObject.Find ("Level_fail").GetComponent<AudioSource> ().Play ();
 				hide_all_game_play_buttons ();
@@ -843,6 +848,9 @@ public class GamePlay_Script : MonoBehaviour {
 			if(!level_complete_or_fail_event){
 				level_complete_or_fail_event = true;
 				forGame_Logs_GameComplete();
+				if (Application.loadedLevelName == "Level1-New") {
+					PlayerPrefs.SetInt ("Tutorial_Display", 1);
+				}
 				// ready_to_unlock enforces order: each level only advances progress when the
 				// previous stage was recorded. Replaying an earlier level never lowers progress.
 				if (Application.loadedLevelName == "Level1-New" && PlayerPrefs.GetInt ("ready_to_unlock") == 0) {

@@ -166,9 +166,8 @@ public class Plant_The_Bomb : MonoBehaviour {
 
     void OnTriggerStay(Collider col)
     {
-        // Because && binds tighter than ||, the left blast zone matches even before the bomb is
-        // planted; only the right one checks bomb_has_planted.
-        if (col.transform.name.Contains("left_Door_Blast_Radius") || col.transform.name.Contains("Right_Door_Blast_Radius") && bomb_has_planted == true)
+        // Either blast zone warns only once the bomb has been planted.
+        if ((col.transform.name.Contains("left_Door_Blast_Radius") || col.transform.name.Contains("Right_Door_Blast_Radius")) && bomb_has_planted == true)
         {
             stay_away_text.SetActive(true);
             in_stay = true;

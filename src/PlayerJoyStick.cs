@@ -149,9 +149,8 @@ public class PlayerJoyStick : MonoBehaviour {
             }
             if (isJoyStickTouched && Input.touchCount > 0)
             {
-                // Reads touch 0 even when a different touch index is tracked; moving past a
-                // quarter of the screen width lets the joystick go.
-                if (Input.GetTouch(0).position.x < Screen.width / 4)
+                // Moving the tracked touch past a quarter of the screen width lets the joystick go.
+                if (Input.GetTouch(touchToWatch).position.x < Screen.width / 4)
                 {
                     joyTrans.position = moveJoyStick();
                     moveHorseWithRotation();

@@ -110,7 +110,9 @@ namespace UnityEngine
 	public class GUITexture : Behaviour
 	{
 		public Rect pixelInset;
-		/// <summary>Whether the screen point, in pixels, falls inside pixelInset.</summary>
-		public bool HitTest(Vector3 screenPosition) => pixelInset.Contains(new Vector2(screenPosition.x, screenPosition.y));
+		/// <summary>Whether the screen point, in pixels, falls inside pixelInset placed at the transform's
+		/// position (0..1 of the screen), as Unity 4 places a GUITexture.</summary>
+		public bool HitTest(Vector3 screenPosition) => pixelInset.Contains(new Vector2(screenPosition.x - transform.position.x * Screen.width,
+			screenPosition.y - transform.position.y * Screen.height));
 	}
 }

@@ -29,6 +29,8 @@ public class BombTests
 		Assert.True(!pick.original_sticks.activeSelf && pick.dynamite_sticks_in_hand.activeSelf && !gps.gp_1.activeSelf);
 		Play(3.1f);
 		Assert.True(pick.has_bomb_picked && gps.gp_1.activeSelf && GameObject.Find("Voice Over_Blow").GetComponent<AudioSource>().isPlaying);
+		Touch("OnTriggerStay", player, bomb.blast_radius_left);
+		Assert.False(bomb.stay_away_text.activeSelf);
 		Touch("OnTriggerEnter", player, Obj("At_Door_Detector_Left"));
 		Assert.True(!right_detector.enabled && !bomb.blast_radius_right.activeSelf && bomb.blast_radius_left.activeSelf);
 		Play(2.1f);

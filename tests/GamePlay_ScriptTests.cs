@@ -16,6 +16,7 @@ public class GamePlay_ScriptTests
 		gps.level_fail_dailoug();
 		Assert.Equal(2, PlayerPrefs.GetInt("unlockLevel"));
 		Assert.Equal(1, PlayerPrefs.GetInt("ready_to_unlock"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Tutorial_Display"));
 		Assert.True(gps.level_complete.activeSelf);
 		Assert.False(gps.level_fail.activeSelf);
 		Assert.Equal(1, Scene.Logged("User Completed Level Number = 1"));
@@ -89,7 +90,7 @@ public class GamePlay_ScriptTests
 			Assert.Equal(n != 9, gps.main_camera.activeSelf);
 			Scene.Play(0.2f);
 			Assert.True(gps.gp_1.activeSelf && gps.main_camera.activeSelf);
-			Assert.Equal(n != 9 ? 1 : 0, Tab().GetInteger("show_text"));
+			Assert.Equal(1, Tab().GetInteger("show_text"));
 		}
 	}
 
@@ -146,7 +147,7 @@ public class GamePlay_ScriptTests
 	}
 
 	[Fact]
-	public void First_Level1New_start_shows_five_tutorial_hints_four_seconds_each()
+	public void First_Level1New_start_shows_five_tutorial_hints_four_seconds_each_and_a_replay_none()
 	{
 		var gps = Build("Level1-New");
 		var hints = new[] { gps.tutorial_drag_left, gps.tutorial_drag_right, gps.tutorial_press_forward, gps.tutorial_press_backward, gps.tutorial_press_objective };
@@ -157,6 +158,13 @@ public class GamePlay_ScriptTests
 			Scene.Play(4);
 		}
 		Assert.DoesNotContain(hints, h => h.activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("Tutorial_Display"));
+		gps.level_fail_dailoug();
+		var played = PlayerPrefs.GetInt("Tutorial_Display");
+		gps = Build("Level1-New");
+		PlayerPrefs.SetInt("Tutorial_Display", played);
+		Scene.Play(2);
+		Assert.False(gps.tutorial_drag_left.activeSelf);
 	}
 
 	[Fact]
@@ -205,10 +213,10 @@ public class GamePlay_ScriptTests
 	}
 
 	[Fact]
-	public void Escape_pauses_the_game_and_resume_undoes_each_part()
+	public void Escape_pauses_the_game_during_loading_and_resume_undoes_each_part()
 	{
 		var gps = Build("Level4");
-		Scene.Play(2.7f);
+		Scene.Play(0.5f);
 		var sound = GameObject.Find("GP");
 		var listeners = new[] { gps.main_camera, gps.second_camera }.Select(c => c.GetComponent<AudioListener>()).ToArray();
 		Input.SetKey(KeyCode.Escape, true);

@@ -147,7 +147,7 @@ public class InputAndSoundTests
 		dog = Scene.Obj("Dog", typeof(CharacterController), typeof(Animation)).transform;
 		var knob = Scene.Obj("Joystick", typeof(T), typeof(GUITexture));
 		knob.transform.position = rest;
-		knob.GetComponent<GUITexture>().pixelInset = new Rect(64, 72, 128, 72);
+		knob.GetComponent<GUITexture>().pixelInset = new Rect(-64, -36, 128, 72);
 		typeof(T).GetField("player").SetValue(knob.GetComponent<T>(), dog);
 		return knob.GetComponent<T>();
 	}
@@ -176,6 +176,9 @@ public class InputAndSoundTests
 		j.isAttacking_call_anim();
 		Frame();
 		Assert.True(dog.animation.IsPlaying("attack"));
+		Input.touches = new[] { new Touch { position = new Vector2(1000, 300) }, new Touch { position = new Vector2(128, 130) } };
+		Frame();
+		Assert.True(j.transform.position.y > rest.y);
 	}
 
 	[Fact]
