@@ -56,6 +56,8 @@ public class Camera_Detection : MonoBehaviour {
 	{
 	  if(col.transform.root.tag == "Player" )
 	  {
+	  	// A pause that is still waiting would turn the Animator back on after the catch.
+	  	StopAllCoroutines();
 	  	col.transform.root.GetComponent<FPS_Controller_Handler>().forward_Movement_Up();
 	  	
 	  	transform.root.GetComponent<Animator>().enabled = false;

@@ -14,6 +14,7 @@ public class FPS_Controller_Handler : MonoBehaviour {
    /// </summary>
    public bool sneeking, killed, caught, once,once_death_counter, done_animating, start_filling, once_filler,open_door_bool;
    public GameObject collided_enemy, attack_button, slider_fil;
+   IEnumerator killer_routine;
     public int random_gen_key_spawn;
 
     public int kick_counter;
@@ -90,10 +91,12 @@ public class FPS_Controller_Handler : MonoBehaviour {
        if (this.caught && !once)
        {
            once = true;
-           // Because killer_animation_off() is passed here as a new IEnumerator, this stop does
-           // not refer to a coroutine started earlier; once being set means this branch runs only
-           // on the first frame where caught is true.
-           StopCoroutine(killer_animation_off());
+           // Stops the Level1 kill sequence that the attack button started, if any; once being set
+           // means this branch runs only on the first frame where caught is true.
+           if (killer_routine != null)
+           {
+               StopCoroutine(killer_routine);
+           }
            
        }
 
@@ -289,7 +292,7 @@ public class FPS_Controller_Handler : MonoBehaviour {
             killed = true;
             if (Application.loadedLevelName == "Level1")
             {
-                StartCoroutine(killer_animation_off());
+                StartCoroutine(killer_routine = killer_animation_off());
             }
 
             else if (Application.loadedLevelName == "Level3" || Application.loadedLevelName == "Level1-New")
@@ -558,8 +561,7 @@ public class FPS_Controller_Handler : MonoBehaviour {
 	}
 
     /// <summary>
-    /// The caught check happens only once at the start; a capture during the waits does not cancel
-    /// the kill sequence.
+    /// The caught check happens only at the start; a capture during the waits is stopped by Update.
     /// </summary>
     IEnumerator killer_animation_off()
     {

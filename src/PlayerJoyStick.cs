@@ -23,6 +23,7 @@ public class PlayerJoyStick : MonoBehaviour {
 
     public bool isJoyStickTouched;
     int touchToWatch = -1;
+    int fingerId;
     float distanceSpeed;
     string[] AnimationClipsIdle;
     string[] AnimationClipsWalk;
@@ -131,6 +132,7 @@ public class PlayerJoyStick : MonoBehaviour {
                             isJoyStickTouched = true;
                             StaticVariables.isTouchPressed = true;
                             touchToWatch = i;
+                            fingerId = Input.GetTouch(i).fingerId;
                             break;
                         }
                     }
@@ -149,8 +151,18 @@ public class PlayerJoyStick : MonoBehaviour {
             }
             if (isJoyStickTouched && Input.touchCount > 0)
             {
-                // Moving the tracked touch past a quarter of the screen width lets the joystick go.
-                if (Input.GetTouch(touchToWatch).position.x < Screen.width / 4)
+                // The tracked touch is found again by its fingerId, since its index moves when an
+                // earlier finger lifts. Lifting it, or moving it past a quarter of the screen width,
+                // lets the joystick go.
+                touchToWatch = -1;
+                for (int i = 0; i < Input.touchCount; ++i)
+                {
+                    if (Input.GetTouch(i).fingerId == fingerId)
+                    {
+                        touchToWatch = i;
+                    }
+                }
+                if (touchToWatch >= 0 && Input.GetTouch(touchToWatch).position.x < Screen.width / 4)
                 {
                     joyTrans.position = moveJoyStick();
                     moveHorseWithRotation();
@@ -158,7 +170,9 @@ public class PlayerJoyStick : MonoBehaviour {
                 else
                 {
                     isJoyStickTouched = false;
+                    StaticVariables.isTouchPressed = false;
                     joyTrans.position = joystickOrigionalpos;
+                    touchToWatch = -1;
                     runIdleAnim();
                 }
             }
@@ -224,7 +238,7 @@ public class PlayerJoyStick : MonoBehaviour {
     }
     public void runWalkAnim(int animIndexX)
     {
-        previous_State_ani = AnimationClipsIdle[animIndex];
+        previous_State_ani = AnimationClipsWalk[animIndexX];
         if (!isJumping && !isAttacking)
         {
             player.animation.Play(AnimationClipsWalk[animIndexX]);

@@ -100,13 +100,11 @@ public class PlayerJoyStickMouse : MonoBehaviour {
     void Update()
     {
 
-        // GetKey is true every frame the key is held, so holding the key starts the action again
-        // each frame.
-        if (Input.GetKey(KeyCode.Space))
+        if (Input.GetKeyDown(KeyCode.Space))
         {
             isJumping_call_anim();
         }
-        if (Input.GetKey(KeyCode.D))
+        if (Input.GetKeyDown(KeyCode.D))
         {
             isAttacking_call_anim();
         }
@@ -258,9 +256,7 @@ public class PlayerJoyStickMouse : MonoBehaviour {
     }
     public void runWalkAnim(int animIndexX)
     {
-        // Stores a walk clip picked by animIndex, not by the requested clip, as the state to go
-        // back to after a jump or attack.
-        previous_State_ani = AnimationClipsWalk[animIndex];
+        previous_State_ani = AnimationClipsWalk[animIndexX];
         if (!isJumping && !isAttacking)
         {
             player.animation.Play(AnimationClipsWalk[animIndexX]);

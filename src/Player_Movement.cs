@@ -19,10 +19,10 @@ public class Player_Movement : MonoBehaviour {
 	public float Play_Y_val;
 	public float Play_X_val;
 	/// <summary>
-	/// Screen size is read when the component is created, and touch y counts from the bottom. At a
-	/// height of 1000 px the area spans y 200 to about 806.
+	/// Screen size is read in Start, and touch y counts from the bottom. At a height of 1000 px the
+	/// area spans y 200 to about 806.
 	/// </summary>
-	Rect DragArea = new Rect(0,Screen.height/5,Screen.width,Screen.height/1.65f);
+	Rect DragArea;
 	public GameObject GUIButton;
 	
 	
@@ -33,6 +33,7 @@ public class Player_Movement : MonoBehaviour {
 	void Start  () 
 	{
 		target = this.gameObject;
+		DragArea = new Rect(0,Screen.height/5,Screen.width,Screen.height/1.65f);
 	}
 	
 	void OnGUI(){

@@ -20,7 +20,7 @@ public class Police_Man_Collided_With_Now_HIt : MonoBehaviour {
 	void OnTriggerEnter(Collider col){
 
 		if(Application.loadedLevelName == "Level7" || Application.loadedLevelName == "Level3-New" ){
-			if(col.transform.tag == "Player" && police_man_dead == false){
+			if(col.transform.tag == "Player" && police_man_dead == false && delayed_Call == false){
 				exited_trigger = false;
 				StartCoroutine(delayed_health_deduction());
 			}
@@ -36,7 +36,7 @@ public class Police_Man_Collided_With_Now_HIt : MonoBehaviour {
 		if(Application.loadedLevelName == "Level7" || Application.loadedLevelName == "Level3-New" ){
 			if(exited_trigger == false){
 				exited_trigger = true;
-				// This keeps OnTriggerStay from starting another run until this one ends.
+				// This keeps OnTriggerEnter and OnTriggerStay from starting another run until this one ends.
 				delayed_Call = true;
 				GetComponent<Animator>().SetBool("kick_him_now", true);
 				GameObject.Find("Player_Controller_Level7").transform.GetChild(0).GetComponent<Animator>().SetBool("hit_him", true);

@@ -85,6 +85,7 @@ namespace UnityEngine
 		}
 
 		internal static void StopCoroutine(IEnumerator body) => routines.RemoveAll(r => r.body == body);
+		internal static void StopCoroutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
 
 		static void Step(Routine r)
 		{

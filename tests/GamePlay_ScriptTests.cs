@@ -261,6 +261,9 @@ public class GamePlay_ScriptTests
 		Assert.False(sound.activeSelf || gps.gp_1.activeSelf || gps.level_fail.transform.GetChild(3).gameObject.activeSelf);
 		Assert.Equal(1, Scene.Logged("Handheld.Vibrate"));
 		Assert.True(Time.timeScale < 0.001f && gps.level_fail.activeSelf && gps.level_fail.transform.GetChild(4).gameObject.activeSelf);
+		Input.SetKey(KeyCode.Escape, true);
+		Engine.Frame(1 / 60f);
+		Assert.False(gps.pause_dailoug.activeSelf);
 	}
 
 	[Fact]

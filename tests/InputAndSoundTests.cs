@@ -176,9 +176,12 @@ public class InputAndSoundTests
 		j.isAttacking_call_anim();
 		Frame();
 		Assert.True(dog.animation.IsPlaying("attack"));
-		Input.touches = new[] { new Touch { position = new Vector2(1000, 300) }, new Touch { position = new Vector2(128, 130) } };
+		Input.touches = new[] { new Touch { position = new Vector2(1000, 300) }, new Touch { fingerId = 1, position = new Vector2(128, 130) } };
 		Frame();
 		Assert.True(j.transform.position.y > rest.y);
+		Input.touches = new[] { new Touch { fingerId = 1, position = new Vector2(128, 100) } };
+		Frame();
+		Assert.True(j.transform.position.y < rest.y);
 	}
 
 	[Fact]

@@ -66,6 +66,8 @@ public class PoliceTests
 		var health = player.player_health_bar.GetComponent<Slider>();
 		Touch("OnTriggerEnter", police.gameObject, player.gameObject);
 		Assert.True(police.GetComponent<Animator>().GetBool("kick_him_now") && model.GetBool("hit_him"));
+		Touch("OnTriggerExit", police.gameObject, player.gameObject);
+		Touch("OnTriggerEnter", police.gameObject, player.gameObject);
 		Play(2.95f);
 		Assert.True(health.value == 100 && model.GetBool("Got_Hit") && GameObject.Find("Hero Got Hit").GetComponent<AudioSource>().isPlaying);
 		Play(0.6f);
