@@ -76,7 +76,7 @@ public class Player_Movement : MonoBehaviour {
 		if(TouchRotateArea){
 			
 			Play_Y_val = Input.GetTouch (TouchINT).deltaPosition.y*-1*RotationSpeedFactor*Time.timeScale;
-			Play_X_val = Input.GetTouch (TouchINT).deltaPosition.x*1*RotationSpeedFactor*Time.timeScale;
+			Play_X_val = Input.GetTouch (TouchINT).deltaPosition.x*RotationSpeedFactor*Time.timeScale;
 			if(Move_X_Axis){
 				transform.localEulerAngles = new Vector3(0,transform.localEulerAngles.y+Play_X_val,transform.localEulerAngles.z);
 			}
