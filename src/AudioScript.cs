@@ -104,86 +104,86 @@ public class AudioScript : MonoBehaviour
 	/// tiger death, 6 small attack, 7 run, 8 water splash, 11 howling, 12 deer death, 13 elephant,
 	/// 14 horse and 15 zebra.
 	/// </summary>
-	public void playMusic(int animation)
+	public void playMusic(int code)
 	{
 					if(StaticVariables.soundsEnabled)
 					{
 					   // Most effects are skipped while already playing, so repeated calls don't
 					   // restart them. Eating (2) and music (-1) restart on every call.
-					   if(animation == 0)
+					   if(code == 0)
 							{
 								if(!tigerAttackSource.isPlaying)
 									tigerAttackSource.Play();
 							}
-					else if(animation == 1)
+					else if(code == 1)
 							{
 								if(!CrocodileAttackSource.isPlaying)
 									CrocodileAttackSource.Play();
 							}
-					else if(animation == 3)
+					else if(code == 3)
 							{
 								if(!LevelCompleteSource.isPlaying)
 									LevelCompleteSource.Play();
 							}
-					else if(animation == 4)
+					else if(code == 4)
 							{
 								if(!LevelFailSource.isPlaying)
 									LevelFailSource.Play();
 							}
-					else if(animation == 2)
+					else if(code == 2)
 						{
 							eatingSource.Play();
 						}
-					else if(animation == -1)
+					else if(code == -1)
 						{
 							bgMusicAudioSource.Play();
 						}
-					else if(animation == 5)
+					else if(code == 5)
 						{
 							if(!tigerDeathSource.isPlaying)
 								tigerDeathSource.Play();
 						}
-					else if(animation == 6)
+					else if(code == 6)
 						{
 							if(!smallAttackSource.isPlaying)
 								smallAttackSource.Play();
 						}	
-					else if(animation == 7)
+					else if(code == 7)
 						{
 							if(!runSource.isPlaying)
 								runSource.Play();
 						}
-						else if(animation == 8)
+						else if(code == 8)
 						{	
 							if(!waterSplashSource.isPlaying)
 								waterSplashSource.Play();
 						}
-						else if(animation == 9)
+						else if(code == 9)
 						{
 							if(!crashSource.isPlaying)
 								crashSource.Play();
 						}
-						else if(animation == 11)
+						else if(code == 11)
 						{
 							if(!HowlingSource.isPlaying)
 								HowlingSource.Play();
 						}
-						else if(animation == 12)
+						else if(code == 12)
 						{
 							if(!DeerDeathSource.isPlaying)
 								DeerDeathSource.Play();
 						}
-						else if(animation == 14)
+						else if(code == 14)
 						{
 							if(!HorseDeathSource.isPlaying)
 								HorseDeathSource.Play();
 						}
-						else if(animation == 15)
+						else if(code == 15)
 						{
 							if(!ZebraDeathSource.isPlaying)
 								ZebraDeathSource.Play();
 						}
-						else if(animation == 13)
+						else if(code == 13)
 						{
 							if(!ElephantSource.isPlaying)
 								ElephantSource.Play();
@@ -194,7 +194,7 @@ public class AudioScript : MonoBehaviour
 		{
 					// With sounds disabled, -2 is the only code acted on, and it stops the music.
 					// With sounds enabled, -2 does nothing.
-					if(animation == -2)
+					if(code == -2)
 						{
 							bgMusicAudioSource.Stop();
 						}

@@ -544,9 +544,9 @@ public class FPS_Controller_Handler : MonoBehaviour {
     /// The value is subtracted as given, so a negative amount heals; Update fails the level when
     /// the slider reaches exactly 0, which relies on the slider's minimum clamping at 0.
     /// </summary>
-    public void deduct_health(int a)
+    public void deduct_health(int amount)
     {
-        player_health_bar.GetComponent<Slider>().value = player_health_bar.GetComponent<Slider>().value - a;
+        player_health_bar.GetComponent<Slider>().value = player_health_bar.GetComponent<Slider>().value - amount;
     }
 
 	
@@ -587,10 +587,10 @@ public class FPS_Controller_Handler : MonoBehaviour {
                     set_Death_Counter(get_Death_Counter() + 1);
                     // All security guards are resumed along their splines after the kill,
                     // including guards that were stopped elsewhere.
-                    GameObject[] splines = GameObject.FindGameObjectsWithTag("Security_Guard");
-                    foreach (GameObject sp in splines)
+                    GameObject[] guards = GameObject.FindGameObjectsWithTag("Security_Guard");
+                    foreach (GameObject guard in guards)
                     {
-                        sp.GetComponent<splineMove>().Resume();
+                        guard.GetComponent<splineMove>().Resume();
                     }
                     
                 }
@@ -628,9 +628,9 @@ public class FPS_Controller_Handler : MonoBehaviour {
         }
 
     }
-    public void set_Death_Counter(int a)
+    public void set_Death_Counter(int count)
     {
-        guard_death_counter = a;
+        guard_death_counter = count;
     }
 
     public int get_Death_Counter()

@@ -596,10 +596,10 @@ public class GamePlay_Script : MonoBehaviour {
 		objective_show_button.GetComponent<Image>().sprite=button_sprite_1;
 	}
 
-	public void display_in_game_Objective(string s)
+	public void display_in_game_Objective(string objective)
 	{
 		objective_dailoug.SetActive (true);
-		objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = s;
+		objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = objective;
 	}
 
 	public void handBrake()
@@ -759,9 +759,9 @@ public class GamePlay_Script : MonoBehaviour {
 		// The pause screen uses ad slot 3, while fail and complete use slot 2 through showAds.
 		ConsoliGSSUtills.showAd (3);
 		GP_sound.SetActive (false);
-		foreach (AudioListener ad in audio) 
+		foreach (AudioListener listener in audio) 
 		{
-			ad.enabled=false;
+			listener.enabled=false;
 		}
 		// second_camera's listener is toggled separately, in case it was inactive during the
 		// FindObjectsOfType scan and so missing from the cache.
@@ -776,9 +776,9 @@ public class GamePlay_Script : MonoBehaviour {
 	public void resume_game_play()
 	{
 		GameObject.Find ("Button").GetComponent<AudioSource> ().Play ();
-		foreach (AudioListener ad in audio) 
+		foreach (AudioListener listener in audio) 
 		{
-			ad.enabled=true;
+			listener.enabled=true;
 		}
 		second_camera.GetComponent<AudioListener> ().enabled = true;
 		GP_sound.SetActive (true);

@@ -196,10 +196,10 @@ public class Plant_The_Bomb : MonoBehaviour {
     /// Releases the door from kinematic control so physics takes over, then pushes it along this
     /// object's forward axis scaled by thrust.
     /// </summary>
-    public void explode_door(GameObject a)
+    public void explode_door(GameObject door)
     {
-        a.rigidbody.isKinematic = false;
-        a.rigidbody.AddForce(transform.forward * thrust);
+        door.rigidbody.isKinematic = false;
+        door.rigidbody.AddForce(transform.forward * thrust);
     }
 
 

@@ -35,9 +35,9 @@ public class Player_Health_Script : MonoBehaviour {
         yield return new WaitForSeconds(4);
         GameObject.Find("Gameplay Script").GetComponent<GamePlay_Script>().level_complete_dailoug();
     }
-	public void health_detector(int a)
+	public void health_detector(int amount)
     {
-        // Lowers health by a; the slider keeps the value within its own minimum and maximum.
-        health_bar.value -= a;
+        // Lowers health by amount; the slider keeps the value within its own minimum and maximum.
+        health_bar.value -= amount;
     }
 }
